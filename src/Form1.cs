@@ -994,8 +994,8 @@ namespace IdaIceLicenseConnector
                 // Check for HASP Service
                 var haspService = System.ServiceProcess.ServiceController
                     .GetServices()
-                    .Any(s => s.ServiceName.Contains("HASP", StringComparison.OrdinalIgnoreCase) ||
-                             s.ServiceName.Contains("Sentinel", StringComparison.OrdinalIgnoreCase));
+                    .Any(s => s.ServiceName.IndexOf("HASP", StringComparison.OrdinalIgnoreCase) >= 0 ||
+                             s.ServiceName.IndexOf("Sentinel", StringComparison.OrdinalIgnoreCase) >= 0);
 
                 // Check for HASP DLL files in System32 or SysWOW64
                 bool dllExists = false;

@@ -888,7 +888,9 @@ namespace IdaIceLicenseConnector
             readRecipientInfoBox.Font = new Font("Segoe UI", 10F);
             readRecipientInfoBox.Location = new Point(0, 105);
             readRecipientInfoBox.Name = "readRecipientInfoBox";
+#if NET
             readRecipientInfoBox.PlaceholderText = "Select the .id file from TARGET computer...";
+#endif
             readRecipientInfoBox.ReadOnly = true;
             readRecipientInfoBox.Size = new Size(590, 30);
             readRecipientInfoBox.TabIndex = 3;
@@ -937,7 +939,9 @@ namespace IdaIceLicenseConnector
             txtTransferFilePath.Font = new Font("Segoe UI", 10F);
             txtTransferFilePath.Location = new Point(0, 193);
             txtTransferFilePath.Name = "txtTransferFilePath";
+#if NET
             txtTransferFilePath.PlaceholderText = "Choose where to save the .h2h transfer file...";
+#endif
             txtTransferFilePath.ReadOnly = true;
             txtTransferFilePath.Size = new Size(590, 30);
             txtTransferFilePath.TabIndex = 7;
@@ -1077,7 +1081,9 @@ namespace IdaIceLicenseConnector
             txtApplyFilePath.Font = new Font("Segoe UI", 10F);
             txtApplyFilePath.Location = new Point(0, 235);
             txtApplyFilePath.Name = "txtApplyFilePath";
+#if NET
             txtApplyFilePath.PlaceholderText = "Select the .h2h transfer file from SOURCE computer...";
+#endif
             txtApplyFilePath.ReadOnly = true;
             txtApplyFilePath.Size = new Size(590, 30);
             txtApplyFilePath.TabIndex = 6;

@@ -1,0 +1,30 @@
+#!/usr/bin/env bash
+# Builds the program and runs its tests under Mono and Xvfb, installing what a new machine lacks.
+set -euo pipefail
+cd "$(dirname "$0")"
+
+if ! command -v mono >/dev/null || ! command -v Xvfb >/dev/null || ! command -v xauth >/dev/null; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb xauth >/dev/null
+fi
+
+dotnet build tests/IdaIceLicenseConnector.Tests/IdaIceLicenseConnector.Tests.csproj -nologo -v q
+out=tests/IdaIceLicenseConnector.Tests/bin/Debug/net48
+runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+
+# Settings go to a fresh folder, never the user's own.
+export XDG_DATA_HOME=$(mktemp -d)
+display=:$((100 + RANDOM % 800))
+Xvfb "$display" -screen 0 1280x1024x24 >/dev/null 2>&1 &
+xvfb=$!
+trap 'kill $xvfb 2>/dev/null; rm -rf "$XDG_DATA_HOME"' EXIT
+sleep 1
+
+status=0
+DISPLAY=$display mono "$runner" "$out/IdaIceLicenseConnector.Tests.dll" -noshadow -xml "$XDG_DATA_HOME/results.xml" "$@" || status=$?
+if [ -f "$XDG_DATA_HOME/results.xml" ]; then
+  passed=$(grep -o 'passed="[0-9]*"' "$XDG_DATA_HOME/results.xml" | head -1 | tr -dc 0-9)
+  failed=$(grep -o 'failed="[0-9]*"' "$XDG_DATA_HOME/results.xml" | head -1 | tr -dc 0-9)
+  echo "$passed passed, $failed failed"
+fi
+exit $status
