@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -25,7 +26,22 @@ namespace IdaIceLicenseConnector.Tests
         public static readonly Action<Form> Yes = dialog => dialog.DialogResult = DialogResult.Yes;
         public static readonly Action<Form> No = dialog => dialog.DialogResult = DialogResult.No;
 
-        /// <summary>Runs body on a fresh UI thread, with no settings stored yet.</summary>
+        // One UI thread for all tests: under Mono, Form1's awaits come back through a control of
+        // the first UI thread, so that thread has to live on.
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (Action work in Work.GetConsumingEnumerable())
+                    work();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        /// <summary>Runs body on the UI thread, with no settings stored yet.</summary>
         public static void Run(Action body)
         {
             Assert.Contains(Path.GetTempPath().TrimEnd('/'), SettingsDir);
@@ -33,19 +49,21 @@ namespace IdaIceLicenseConnector.Tests
                 Directory.Delete(SettingsDir, true);
 
             Exception error = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            Work.Add(() =>
             {
+                // As Application.Run does, so that Form1's awaits come back to this thread.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 try { body(); }
                 catch (Exception ex) { error = ex; }
                 finally
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                         form.Dispose();
+                    done.Set();
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(90)), "the UI thread did not finish");
+            Assert.True(done.Wait(TimeSpan.FromSeconds(90)), "the UI thread did not finish");
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -106,12 +124,14 @@ namespace IdaIceLicenseConnector.Tests
             {
                 Form dialog = Application.OpenForms.Cast<Form>()
                     .LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
-                if (dialog == null || pending.Count == 0)
+                if (dialog == null)
                     return;
                 answered.Add(dialog);
                 FieldInfo text = Field(dialog, "msgbox_text");
                 shown.Add(text == null ? dialog.Text : dialog.Text + ": " + text.GetValue(dialog));
-                pending.Dequeue()(dialog);
+                // A window that no answer was given for is closed, so that the test fails on it
+                // instead of waiting.
+                (pending.Count > 0 ? pending.Dequeue() : d => d.DialogResult = DialogResult.Cancel)(dialog);
             };
             timer.Start();
             try
