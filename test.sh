@@ -14,7 +14,9 @@ runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')x
 
 # Settings go to a fresh folder, never the user's own.
 export XDG_DATA_HOME=$(mktemp -d)
-display=:$((100 + RANDOM % 800))
+n=100
+while [ -e /tmp/.X11-unix/X$n ] || [ -e /tmp/.X$n-lock ]; do n=$((n + 1)); done
+display=:$n
 Xvfb "$display" -screen 0 1280x1024x24 >/dev/null 2>&1 &
 xvfb=$!
 trap 'kill $xvfb 2>/dev/null; rm -rf "$XDG_DATA_HOME"' EXIT
