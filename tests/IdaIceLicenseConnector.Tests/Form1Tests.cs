@@ -23,7 +23,7 @@ namespace IdaIceLicenseConnector.Tests
                 timer.Tick += (sender, e) =>
                 {
                     Form1 form = Application.OpenForms.OfType<Form1>().FirstOrDefault();
-                    if (form == null || Ui.Get<Label>(form, "lblMaintenanceInfo").Text == "Maintenance agreement: Loading...")
+                    if (form == null || !Ui.Loaded(form))
                         return;
                     timer.Stop();
                     seen = string.Join("|", form.Text, Ui.Get<Label>(form, "lblMaintenanceInfo").Text,
@@ -48,11 +48,7 @@ namespace IdaIceLicenseConnector.Tests
         {
             Ui.Run(() =>
             {
-                Form1 form = Ui.StartForm1();
-                Button register = Ui.Get<Button>(form, "btnRegister");
-                register.Enabled = true; // as the online start leaves it
-
-                var shown = Ui.Answer(register.PerformClick, Ui.Ok);
+                var shown = Ui.PressAsOnline(Ui.StartForm1(), "btnRegister", Ui.Ok);
 
                 Assert.Equal(new[] { ": License is not activated. Please activate the license first." }, shown);
                 Assert.False(AppSettings.Exists());
@@ -64,11 +60,7 @@ namespace IdaIceLicenseConnector.Tests
         {
             Ui.Run(() =>
             {
-                Form1 form = Ui.StartForm1();
-                Button update = Ui.Get<Button>(form, "btnUpdate");
-                update.Enabled = true; // as the online start leaves it
-
-                var shown = Ui.Answer(update.PerformClick, Ui.Ok);
+                var shown = Ui.PressAsOnline(Ui.StartForm1(), "btnUpdate", Ui.Ok);
 
                 Assert.Equal(new[] { "Update Error: No product key was found. Click on Register to register your license first" }, shown);
             });
@@ -80,11 +72,7 @@ namespace IdaIceLicenseConnector.Tests
             Ui.Run(() =>
             {
                 new AppSettings { ProductKey = "PK-1" }.Save();
-                Form1 form = Ui.StartForm1();
-                Button update = Ui.Get<Button>(form, "btnUpdate");
-                update.Enabled = true; // as the online start leaves it
-
-                var shown = Ui.Answer(update.PerformClick, Ui.Ok);
+                var shown = Ui.PressAsOnline(Ui.StartForm1(), "btnUpdate", Ui.Ok);
 
                 // Host not found, or refused where the vendor names point at this machine.
                 Assert.StartsWith("Update Error: ", Assert.Single(shown));

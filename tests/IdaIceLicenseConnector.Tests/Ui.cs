@@ -73,8 +73,25 @@ namespace IdaIceLicenseConnector.Tests
         {
             var form = new Form1(AppSettings.Load());
             form.Show();
-            WaitFor(() => Get<Label>(form, "lblMaintenanceInfo").Text != "Maintenance agreement: Loading...");
+            WaitFor(() => Loaded(form));
             return form;
+        }
+
+        /// <summary>Whether Form1's Load has run: it ends by replacing the maintenance label.</summary>
+        public static bool Loaded(Form1 form)
+        {
+            return Get<Label>(form, "lblMaintenanceInfo").Text != "Maintenance agreement: Loading...";
+        }
+
+        /// <summary>
+        /// Enables one of the buttons that only the online start enables (tests never start the
+        /// vendor stand-in), presses it and answers what it opens.
+        /// </summary>
+        public static List<string> PressAsOnline(Form1 form, string button, params Action<Form>[] answers)
+        {
+            Button pressed = Get<Button>(form, button);
+            pressed.Enabled = true;
+            return Answer(pressed.PerformClick, answers);
         }
 
         public static void WaitFor(Func<bool> condition)
