@@ -51,7 +51,8 @@ namespace IdaIceLicenseConnector.Tests
 
                 Assert.Equal(("PK-NEW", "111"), (migrated.ProductKey, migrated.HaspId));
                 Assert.True(AppSettings.Exists());
-                Assert.Equal(("PK-NEW", "111"), (AppSettings.Load().ProductKey, AppSettings.Load().HaspId));
+                AppSettings stored = AppSettings.Load();
+                Assert.Equal(("PK-NEW", "111"), (stored.ProductKey, stored.HaspId));
             });
         }
 

@@ -38,8 +38,9 @@ namespace IdaIceLicenseConnector.Tests
 
                 string version = typeof(Form1).Assembly.GetName().Version.ToString();
                 Assert.Equal($"IDA ICE License Connector (v{version}) [Offline]||Install HASP|False,False,False|False,False,False", seen);
-                Assert.Equal("", AppSettings.Load().HaspId);
-                Assert.Equal("PK-1", AppSettings.Load().ProductKey);
+                AppSettings stored = AppSettings.Load();
+                Assert.Equal("", stored.HaspId);
+                Assert.Equal("PK-1", stored.ProductKey);
             });
         }
 

@@ -14,8 +14,8 @@ using Xunit;
 namespace IdaIceLicenseConnector.Tests
 {
     /// <summary>
-    /// Drives the program's windows as a person would: each test body runs on a UI thread of its
-    /// own, and the modal dialogs (under Mono ordinary forms) are answered from a timer.
+    /// Drives the program's windows as a person would: each test body runs on the one UI thread
+    /// that all tests share, and the modal dialogs (under Mono ordinary forms) are answered from a timer.
     /// </summary>
     internal static class Ui
     {
