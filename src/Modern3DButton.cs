@@ -221,14 +221,18 @@ namespace IdaIceLicenseConnector
                 color2 = DarkenColor(_gradientColorBottom, 20);
             }
 
-            // Draw the main button with modern vertical gradient
-            using (LinearGradientBrush brush = new LinearGradientBrush(
-                buttonRect,
-                color1,
-                color2,
-                LinearGradientMode.Vertical))
+            // Draw the main button with modern vertical gradient. A control at most 2 pixels wide or
+            // tall has an empty face, which a gradient brush cannot take, so only the backdrop shows.
+            if (buttonRect.Width > 0 && buttonRect.Height > 0)
             {
-                graphics.FillRectangle(brush, buttonRect);
+                using (LinearGradientBrush brush = new LinearGradientBrush(
+                    buttonRect,
+                    color1,
+                    color2,
+                    LinearGradientMode.Vertical))
+                {
+                    graphics.FillRectangle(brush, buttonRect);
+                }
             }
 
             // Modern flat design with subtle shine effect at top
@@ -240,14 +244,18 @@ namespace IdaIceLicenseConnector
                 
             // Shine covers the top fifth of the face, inset 2 pixels, fading from alpha 35 (10
             // when pressed) to fully transparent. A 40-pixel-tall control has a 38-pixel face,
-            // giving a 7-pixel shine (7.6 truncated).
-            using (LinearGradientBrush shineBrush = new LinearGradientBrush(
-                shineRect,
-                Color.FromArgb(_isPressed ? 10 : 35, 255, 255, 255),  // Lighter at top
-                Color.FromArgb(0, 255, 255, 255),   // Transparent at bottom
-                LinearGradientMode.Vertical))
+            // giving a 7-pixel shine (7.6 truncated). A control at most 6 pixels tall or 4 wide
+            // has no shine.
+            if (shineRect.Width > 0 && shineRect.Height > 0)
             {
-                graphics.FillRectangle(shineBrush, shineRect);
+                using (LinearGradientBrush shineBrush = new LinearGradientBrush(
+                    shineRect,
+                    Color.FromArgb(_isPressed ? 10 : 35, 255, 255, 255),  // Lighter at top
+                    Color.FromArgb(0, 255, 255, 255),   // Transparent at bottom
+                    LinearGradientMode.Vertical))
+                {
+                    graphics.FillRectangle(shineBrush, shineRect);
+                }
             }
 
             // Draw text centered on the button
