@@ -256,28 +256,28 @@ namespace IdaIceLicenseConnector
         {
             try
             {
-                Hasp HaspDesHasp = new Hasp(HaspFeature.Default);
-                HaspStatus HaspDesLoginStatus = HaspDesHasp.Login("YOUR_HASP_VENDOR_CODE");
+                Hasp hasp = new Hasp(HaspFeature.Default);
+                HaspStatus status = hasp.Login("YOUR_HASP_VENDOR_CODE");
 
-                if (HaspDesLoginStatus != HaspStatus.StatusOk)
+                if (status != HaspStatus.StatusOk)
                 {
                     lblMaintenanceInfo.Text = "";
                     return;
                 }
 
-                HaspFile HaspPrivFile = HaspDesHasp.GetFile(HaspFileId.ReadWrite);
-                byte[] HaspPrivRead = new byte[2000];
-                HaspStatus HaspPrivReadStatus = HaspPrivFile.Read(HaspPrivRead, 0, HaspPrivRead.Length);
-                HaspDesHasp.Logout();
+                HaspFile haspPrivFile = hasp.GetFile(HaspFileId.ReadWrite);
+                byte[] haspPrivBytes = new byte[2000];
+                HaspStatus readStatus = haspPrivFile.Read(haspPrivBytes, 0, haspPrivBytes.Length);
+                hasp.Logout();
 
-                if (HaspPrivReadStatus != HaspStatus.StatusOk)
+                if (readStatus != HaspStatus.StatusOk)
                 {
                     lblMaintenanceInfo.Text = "";
                     return;
                 }
 
                 // Convert bytes to string and clean it up
-                string haspPrivString = Encoding.UTF8.GetString(HaspPrivRead).TrimEnd('\0').Trim();
+                string haspPrivString = Encoding.UTF8.GetString(haspPrivBytes).TrimEnd('\0').Trim();
                 
                 // Check if we have any actual data (not just null bytes)
                 if (string.IsNullOrEmpty(haspPrivString))
@@ -869,23 +869,23 @@ namespace IdaIceLicenseConnector
 
                 byte[] haspData = ConvertLicenseDataToHaspFormat(formattedLicenseData);
 
-                Hasp HaspDesHasp = new Hasp(HaspFeature.Default);
-                HaspStatus HaspDesLoginStatus = HaspDesHasp.Login("YOUR_HASP_VENDOR_CODE");
+                Hasp hasp = new Hasp(HaspFeature.Default);
+                HaspStatus status = hasp.Login("YOUR_HASP_VENDOR_CODE");
 
-                if (HaspDesLoginStatus != HaspStatus.StatusOk)
-                    throw new Exception($"HASP login failed with status: {HaspDesLoginStatus}");
+                if (status != HaspStatus.StatusOk)
+                    throw new Exception($"HASP login failed with status: {status}");
 
                 // Clear memory first and check for errors
                 byte[] clearData = new byte[2000];
-                HaspFile HaspPrivFile = HaspDesHasp.GetFile(HaspFileId.ReadWrite);
-                HaspDesLoginStatus = HaspPrivFile.Write(clearData, 0, clearData.Length);
-                if (HaspDesLoginStatus != HaspStatus.StatusOk)
-                    throw new Exception($"Error clearing HASP memory: {HaspDesLoginStatus}");
+                HaspFile haspPrivFile = hasp.GetFile(HaspFileId.ReadWrite);
+                status = haspPrivFile.Write(clearData, 0, clearData.Length);
+                if (status != HaspStatus.StatusOk)
+                    throw new Exception($"Error clearing HASP memory: {status}");
 
                 // Write new license data and check for errors
-                HaspDesLoginStatus = HaspPrivFile.Write(haspData, 0, haspData.Length);
-                if (HaspDesLoginStatus != HaspStatus.StatusOk)
-                    throw new Exception($"Error writing to HASP memory: {HaspDesLoginStatus}");
+                status = haspPrivFile.Write(haspData, 0, haspData.Length);
+                if (status != HaspStatus.StatusOk)
+                    throw new Exception($"Error writing to HASP memory: {status}");
 
                 MessageBox.Show("License updated successfully!");
                 
