@@ -513,42 +513,42 @@ namespace IdaIceLicenseConnector
             if (!response.IsSuccessStatusCode)
             {
                 string responseContent = await response.Content.ReadAsStringAsync();
-                txtOutput.AppendText($"Error fetching license details: {response.StatusCode}. Response: {responseContent}" + $"Please register your license first." + Environment.NewLine);
-                throw new Exception($"Error fetching license details: {response.StatusCode}. Response: {responseContent}" + $"Please register your license first." + Environment.NewLine);
+                txtOutput.AppendText($"Error fetching license details: {response.StatusCode}. Response: {responseContent}" + "Please register your license first." + Environment.NewLine);
+                throw new Exception($"Error fetching license details: {response.StatusCode}. Response: {responseContent}" + "Please register your license first." + Environment.NewLine);
             }
 
-            string licse_content = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<dynamic>(licse_content);
+            string licenseContent = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<dynamic>(licenseContent);
         }
 
         private async Task<string> GetLicUriFromDatabase(string licenseActivationKey, long licenseActivationId)
         {
             AuthenticateForLicenseDatabase();
-            HttpResponseMessage licuri = await LDBHttpClient.GetAsync($"http://licenses.vendor.example/api/v1/license/?licenseActivationKey={licenseActivationKey}");
-            if (!licuri.IsSuccessStatusCode)
+            HttpResponseMessage response = await LDBHttpClient.GetAsync($"http://licenses.vendor.example/api/v1/license/?licenseActivationKey={licenseActivationKey}");
+            if (!response.IsSuccessStatusCode)
             {
-                throw new Exception($"Error fetching license URI: {licuri.StatusCode}" + $"\nPlease register your license first." + Environment.NewLine);
+                throw new Exception($"Error fetching license URI: {response.StatusCode}" + "\nPlease register your license first." + Environment.NewLine);
             }
 
-            string licuri_content = await licuri.Content.ReadAsStringAsync();
+            string responseContent = await response.Content.ReadAsStringAsync();
 
-            var licenseData = JsonConvert.DeserializeObject<dynamic>(licuri_content);
+            var licenseData = JsonConvert.DeserializeObject<dynamic>(responseContent);
             if (licenseData == null)
             {
-                throw new Exception($"licenseData is null. Response: {licuri_content}");
+                throw new Exception($"licenseData is null. Response: {responseContent}");
             }
 
             var licenseObjects = licenseData.objects as IEnumerable<dynamic>;
             if (licenseObjects == null || !licenseObjects.Any())
             {
-                throw new Exception($"No license objects found in the response. Response: {licuri_content}");
+                throw new Exception($"No license objects found in the response. Response: {responseContent}");
             }
 
             var firstLicenseObject = licenseObjects.First();
 
             if (firstLicenseObject == null)
             {
-                throw new Exception($"First license object is null. Response: {licuri_content}");
+                throw new Exception($"First license object is null. Response: {responseContent}");
             }
 
             var licenseIdSource = firstLicenseObject?.id;
@@ -559,8 +559,7 @@ namespace IdaIceLicenseConnector
                 throw new Exception("License ID is empty or null.");
             }
 
-            string licUri = licenseId;
-            return licUri;
+            return licenseId;
         }
 
         private async Task<dynamic> GetCompanyData()
@@ -582,7 +581,7 @@ namespace IdaIceLicenseConnector
         private string FormatLicenseData(dynamic licenseData, dynamic companyData)
         {
             DateTime currentTime = DateTime.Now;
-            string end_time = currentTime.ToString("yyyy-MM-dd");
+            string lastComm = currentTime.ToString("yyyy-MM-dd");
 
             string haspKey = licenseData.hasp_key;
             string haspId = licenseData.hasp_id;
@@ -593,7 +592,7 @@ namespace IdaIceLicenseConnector
 
             string isEdu = (licenseData.key_type == 2 || licenseData.key_type == 3) ? "true" : "false";
 
-            string is_trial = licenseData.is_enabled ? "true" : "false";
+            string isActive = licenseData.is_enabled ? "true" : "false";
 
             string customerRef = company.customer_reference;
 
@@ -607,9 +606,9 @@ namespace IdaIceLicenseConnector
                    $"\"lic-uri\" :\"{licUri}\"," +
                    $"\"is-network?\" : \"{isNetwork}\", " +
                    $"\"cust-ref\" : \"{customerRef}\"," +
-                   $"\"exts\" : [{formattedExtensions}],\"is-active?\" : \"{is_trial}\", " +
+                   $"\"exts\" : [{formattedExtensions}],\"is-active?\" : \"{isActive}\", " +
                    $"\"is-edu?\" : \"{isEdu}\", " +
-                   $"\"last-comm\" : \"{end_time}\"}}";
+                   $"\"last-comm\" : \"{lastComm}\"}}";
         }
 
         private string FormatExtensions(dynamic licenseExtensions, dynamic companyExtensions, string isNetwork)
@@ -846,7 +845,7 @@ namespace IdaIceLicenseConnector
 
                 string licUri = await GetLicUriFromDatabase(licenseActivationKey, licenseActivationId);
 
-                var licenseIdtmp = await GetLicenseDetailsFromDatabase(licUri, licenseActivationKey, licenseActivationId);
+                await GetLicenseDetailsFromDatabase(licUri, licenseActivationKey, licenseActivationId);
                 AuthenticateForLicenseDatabase();
 
                 HttpResponseMessage response = await LDBHttpClient.GetAsync($"http://licenses.vendor.example/api/v1/license/{licUri}/");
@@ -915,7 +914,7 @@ namespace IdaIceLicenseConnector
                 AuthenticateForLicenseDatabase();
 
                 var jsonContent = new StringContent("{}", Encoding.UTF8, "application/json");
-                var response = await LDBHttpClient.PostAsync($"http://licenses.vendor.example/api/v1/licenseupdate/", jsonContent);
+                await LDBHttpClient.PostAsync("http://licenses.vendor.example/api/v1/licenseupdate/", jsonContent);
             }
             catch (Exception ex)
             {
@@ -1149,19 +1148,19 @@ namespace IdaIceLicenseConnector
 
         private void btnCreateC2V_Click(object sender, EventArgs e)
         {
-            string licenseUri = licenseActivationId.ToString();
+            string haspId = licenseActivationId.ToString();
 
-            string fingerprintQuery =
+            string scopeXml =
                 "<?xml version=\"1.0\" encoding=\"UTF-8\" ?>" +
                 "<haspscope>" +
-                $"    <hasp id=\"{licenseUri}\" />" +
+                $"    <hasp id=\"{haspId}\" />" +
                 "</haspscope>";
 
             string updateInfoFormat = "<haspformat format=\"updateinfo\"/>"; 
 
             string updateInfoResult = null;
             HaspStatus status = Hasp.GetInfo(
-                fingerprintQuery,
+                scopeXml,
                 updateInfoFormat,
                 "YOUR_HASP_VENDOR_CODE",
                 ref updateInfoResult
@@ -1179,7 +1178,7 @@ namespace IdaIceLicenseConnector
                 saveFileDialog.Filter = "C2V files (*.c2v)|*.c2v|All files (*.*)|*.*";
                 saveFileDialog.Title = "Save C2V File";
                 string timestamp = DateTime.Now.ToString("yyyyMMdd_HHmmss");
-                saveFileDialog.FileName = $"license_{licenseUri}_{timestamp}.c2v";  
+                saveFileDialog.FileName = $"license_{haspId}_{timestamp}.c2v";  
 
 
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
@@ -1261,13 +1260,13 @@ namespace IdaIceLicenseConnector
 
                     try
                     {
-                        string filec2vpath = File.ReadAllText(selectedFilePath);
+                        string fileContent = File.ReadAllText(selectedFilePath);
                         string extension = Path.GetExtension(selectedFilePath).ToLower();
 
                         string error_code = string.Empty;
 
                         // Apply the file contents regardless of the file type
-                        HaspStatus status = Hasp.Update(filec2vpath, ref error_code);
+                        HaspStatus status = Hasp.Update(fileContent, ref error_code);
                         if (status == HaspStatus.StatusOk)
                         {
                             MessageBox.Show(extension.ToUpper() + " file applied successfully.", "Success",
