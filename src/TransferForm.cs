@@ -125,44 +125,42 @@ namespace IdaIceLicenseConnector
         /// </summary>
         private void LoadLicenseInfo()
         {
-            StringBuilder sb9 = new StringBuilder();
-            sb9.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
-            sb9.Append("<haspscope>");
-            sb9.Append($"    <hasp id=\"{licenseActivationId}\" />");
-            sb9.Append("</haspscope>");
-            string scope = sb9.ToString();
+            StringBuilder scopeBuilder = new StringBuilder();
+            scopeBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
+            scopeBuilder.Append("<haspscope>");
+            scopeBuilder.Append($"    <hasp id=\"{licenseActivationId}\" />");
+            scopeBuilder.Append("</haspscope>");
+            string scope = scopeBuilder.ToString();
 
-            StringBuilder sb10 = new StringBuilder();
-            sb10.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
-            sb10.Append("<haspformat root=\"hasp_info\">");
-            sb10.Append("    <hasp>");
-            sb10.Append("        <attribute name=\"id\" />");
-            sb10.Append("        <attribute name=\"type\" />");
-            sb10.Append("        <feature>");
-            sb10.Append("            <attribute name=\"id\" />");
-            sb10.Append("            <attribute name=\"license\" />");
-            sb10.Append("            <element name=\"concurrency\" />");
-            sb10.Append("        </feature>");
-            sb10.Append("    </hasp>");
-            sb10.Append("    <product>");
-            sb10.Append("        <element name=\"name\" />");
-            sb10.Append("        <feature>");
-            sb10.Append("            <attribute name=\"id\" />");
-            sb10.Append("            <element name=\"name\" />");
-            sb10.Append("        </feature>");
-            sb10.Append("    </product>");
-            sb10.Append("</haspformat>");
-            string format = sb10.ToString();
+            StringBuilder formatBuilder = new StringBuilder();
+            formatBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
+            formatBuilder.Append("<haspformat root=\"hasp_info\">");
+            formatBuilder.Append("    <hasp>");
+            formatBuilder.Append("        <attribute name=\"id\" />");
+            formatBuilder.Append("        <attribute name=\"type\" />");
+            formatBuilder.Append("        <feature>");
+            formatBuilder.Append("            <attribute name=\"id\" />");
+            formatBuilder.Append("            <attribute name=\"license\" />");
+            formatBuilder.Append("            <element name=\"concurrency\" />");
+            formatBuilder.Append("        </feature>");
+            formatBuilder.Append("    </hasp>");
+            formatBuilder.Append("    <product>");
+            formatBuilder.Append("        <element name=\"name\" />");
+            formatBuilder.Append("        <feature>");
+            formatBuilder.Append("            <attribute name=\"id\" />");
+            formatBuilder.Append("            <element name=\"name\" />");
+            formatBuilder.Append("        </feature>");
+            formatBuilder.Append("    </product>");
+            formatBuilder.Append("</haspformat>");
+            string format = formatBuilder.ToString();
 
-            // This local variable hides the field of the same name. The field is only used by
-            // Transfer below.
-            string info = "VENDOR_CODE_PLACEHOLDER";
-            string? info1 = null;
+            string vendorCode = "VENDOR_CODE_PLACEHOLDER";
+            string? licenseInfo = null;
 
             // The scope limits the query to the key whose id is licenseActivationId. The format
             // asks for key, feature and product data, and the parsing below depends on those
             // names.
-            HaspStatus status = Hasp.GetInfo(scope, format, info, ref info1);
+            HaspStatus status = Hasp.GetInfo(scope, format, vendorCode, ref licenseInfo);
 
             if (status == HaspStatus.StatusOk)
             {
@@ -170,7 +168,7 @@ namespace IdaIceLicenseConnector
                 {
                     // XDocument.Parse throws on malformed output, and the catch below turns that
                     // into a message box.
-                    XDocument doc = XDocument.Parse(info1);
+                    XDocument doc = XDocument.Parse(licenseInfo);
 
                     // Check if there are any hasp elements
                     var haspElement = doc.Descendants("hasp").FirstOrDefault();
@@ -409,7 +407,7 @@ namespace IdaIceLicenseConnector
                             string timeLimit = ext["time-limit"]?.Value<string>() ?? "p";
                             if (timeLimit != "p" && !string.IsNullOrEmpty(timeLimit))
                             {
-                                maintenanceInfo = $"{timeLimit}";
+                                maintenanceInfo = timeLimit;
                             }
                             break;
                         }
@@ -475,25 +473,25 @@ namespace IdaIceLicenseConnector
                 // Read recipient information from file
                 string recipientInfo = File.ReadAllText(readRecipientInfoBox.Text);
 
-                // Build scope string for release form
-                StringBuilder sb2 = new StringBuilder();
-                sb2.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
-                sb2.Append("<rehost>");
-                sb2.Append($"<hasp id=\"{licenseActivationId}\" />");
-                sb2.Append("</rehost>");
-                string slm = sb2.ToString();
+                // Build the rehost action for the release
+                StringBuilder actionBuilder = new StringBuilder();
+                actionBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
+                actionBuilder.Append("<rehost>");
+                actionBuilder.Append($"<hasp id=\"{licenseActivationId}\" />");
+                actionBuilder.Append("</rehost>");
+                string action = actionBuilder.ToString();
 
-                StringBuilder sb4 = new StringBuilder();
-                sb4.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
-                sb4.Append("<haspscope>");
-                sb4.Append("    <license_manager hostname=\"localhost\" />");
-                sb4.Append("</haspscope>");
-                string scopeRelease = sb4.ToString();
+                StringBuilder scopeBuilder = new StringBuilder();
+                scopeBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
+                scopeBuilder.Append("<haspscope>");
+                scopeBuilder.Append("    <license_manager hostname=\"localhost\" />");
+                scopeBuilder.Append("</haspscope>");
+                string scopeRelease = scopeBuilder.ToString();
 
                 // Transfer takes the key given by licenseActivationId and builds the transfer data
                 // for the recipient described in the .id file. The result is stored in the info
                 // field.
-                HaspStatus status = Hasp.Transfer(slm, scopeRelease, "VENDOR_CODE_PLACEHOLDER", recipientInfo, ref info);
+                HaspStatus status = Hasp.Transfer(action, scopeRelease, "VENDOR_CODE_PLACEHOLDER", recipientInfo, ref info);
 
                 if (status == HaspStatus.StatusOk)
                 {
@@ -502,12 +500,12 @@ namespace IdaIceLicenseConnector
 
 
                     // Clear the stored product key and HASP ID
-                    AppSettings s = AppSettings.Load();
-                    s.ProductKey = "";
-                    s.HaspId = "";
+                    AppSettings settings = AppSettings.Load();
+                    settings.ProductKey = "";
+                    settings.HaspId = "";
 
 
-                    s.Save();
+                    settings.Save();
                     MessageBox.Show("License transfer file generated successfully!\n\nYou can now copy this file to the recipient computer.",
                         "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -560,23 +558,23 @@ namespace IdaIceLicenseConnector
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     // Build scope for admin API
-                    StringBuilder sb1 = new StringBuilder();
-                    sb1.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
-                    sb1.Append("<haspscope/>");
-                    string scope = sb1.ToString();
+                    StringBuilder scopeBuilder = new StringBuilder();
+                    scopeBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>");
+                    scopeBuilder.Append("<haspscope/>");
+                    string scope = scopeBuilder.ToString();
 
                     // Build format for admin API
-                    StringBuilder sb3 = new StringBuilder();
-                    sb3.Append("<haspformat root=\"location\">");
-                    sb3.Append("    <license_manager>");
-                    sb3.Append("        <attribute name=\"id\" />");
-                    sb3.Append("        <attribute name=\"time\" />");
-                    sb3.Append("        <element name=\"hostname\" />");
-                    sb3.Append("        <element name=\"version\" />");
-                    sb3.Append("        <element name=\"host_fingerprint\" />");
-                    sb3.Append("    </license_manager>");
-                    sb3.Append("</haspformat>");
-                    string format = sb3.ToString();
+                    StringBuilder formatBuilder = new StringBuilder();
+                    formatBuilder.Append("<haspformat root=\"location\">");
+                    formatBuilder.Append("    <license_manager>");
+                    formatBuilder.Append("        <attribute name=\"id\" />");
+                    formatBuilder.Append("        <attribute name=\"time\" />");
+                    formatBuilder.Append("        <element name=\"hostname\" />");
+                    formatBuilder.Append("        <element name=\"version\" />");
+                    formatBuilder.Append("        <element name=\"host_fingerprint\" />");
+                    formatBuilder.Append("    </license_manager>");
+                    formatBuilder.Append("</haspformat>");
+                    string format = formatBuilder.ToString();
 
                     string recipientInfo = null;
                     // The empty scope together with the location format returns this computer's
