@@ -158,8 +158,8 @@ namespace IdaIceLicenseConnector
                 int gradientHeight = Parent.Height;
                 // Top is relative to the parent, which is the same space the factors divide by the
                 // parent's height.
-                float topY = (float)this.Top;
-                float bottomY = (float)(this.Top + this.Height);
+                float topY = this.Top;
+                float bottomY = this.Top + this.Height;
                 
                 // Calculate gradient colors at top and bottom of button
                 Color colorStart = Color.FromArgb(30, 39, 73);  // Dark blue
