@@ -13,12 +13,12 @@ namespace IdaIceLicenseConnector
     /// </summary>
     public class AppSettings
     {
+        private static readonly NLog.Logger Logger = NLog.LogManager.GetCurrentClassLogger();
+
         /// <summary>
         /// Settings live in the same folder that MigrateFromUserConfig searches for user.config
         /// files.
         /// </summary>
-        private static readonly NLog.Logger Logger = NLog.LogManager.GetCurrentClassLogger();
-
         private static readonly string SettingsDir =
             Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
